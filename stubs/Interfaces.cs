@@ -39,7 +39,7 @@ namespace ProteinInsightInterface
 
     public interface IChain
     {
-        bool Select { get; set; }
+        bool Select { get; }
         IList<IAtom> Atoms { get; }
     }
 

@@ -62,8 +62,6 @@ public class Viewer : IProteinInsight, IUtility, IPDB, IModel
 
     public void SetSelect(bool select, bool update)
     {
-        foreach (IChain chain in Chains)
-            chain.Select = select;
         foreach (Atom atom in atoms)
             atom.Select = select;
     }
